@@ -761,11 +761,25 @@ public class GameManager : MonoBehaviour
     public void ButWatchAdReborn()
     {
         Modules.typeWatchVideo = 0;
+        SDKManager.Instance.ShowRewardVideo(RewardWatchVideo);
     }
 
     public void ButWatchAdCoins()
     {
         Modules.typeWatchVideo = 1;
+        SDKManager.Instance.ShowRewardVideo(RewardWatchVideo);
+    }
+
+    void RewardWatchVideo()
+    {
+        if (Modules.typeWatchVideo == 0)
+        {
+            RebornHero();
+        }
+        else
+        {
+            AddCoins(Modules.coinWatchVideo);
+        }
     }
 }
 

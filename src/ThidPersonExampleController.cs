@@ -38,14 +38,14 @@ public class ThidPersonExampleController : MonoBehaviour
                 * use CnInputManager instead of Input
                 */
 
-        var movement = new Vector3(CnControls.CnInputManager.GetAxis("Horizontal"), CnControls.CnInputManager.GetAxis("Vertical"));
+        var movement = new Vector3(CnControls.CnInputManager.GetAxis("Horizontal"), 0f, CnControls.CnInputManager.GetAxis("Vertical"));
         // Stays zero when there is no input, so only gravity moves the character that frame.
         var direction = Vector3.zero;
 
         // if we have some movement, convert that movement into a direction (relative to the camera) and move there
         if (movement.sqrMagnitude > 0.001f)
         {
-            // Input is built as (x, y, 0); the camera's orientation turns the stick's up into
+            // Input is built as (x, 0, y); the camera's orientation turns the stick's up into
             // camera forward.
             direction = _mainCameraTransform.TransformDirection(movement); // make the movement relative to the camera's view
             // Dropping y keeps a tilted camera from pushing the character into or off the ground.
