@@ -128,6 +128,9 @@ public class JobTests : GameTest
         Assert.True(IsIn(hero, "Air.Falling"));
         Assert.True(hero.transform.position.y < y - 4f);
         Play("touch Ground");
+        y = hero.transform.position.y;
+        Play("wait 0.5");
+        Assert.Equal(y, hero.transform.position.y);
         Assert.True(Modules.gameOver);
         Assert.True(Shown("BoxGameOver"));
     }

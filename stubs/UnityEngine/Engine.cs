@@ -35,7 +35,7 @@ namespace UnityEngine
             Time.smoothDeltaTime = Time.time == 0f ? deltaTime : Time.smoothDeltaTime * 0.8f + deltaTime * 0.2f;
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
-            foreach (MonoBehaviour script in Scripts().Where(s => !s.started))
+            foreach (MonoBehaviour script in Scripts())
             {
                 if (script.isActiveAndEnabled && !script.started)
                 {

@@ -24,7 +24,7 @@ namespace UnityEngine
         public static Vector3 one => new Vector3(1f, 1f, 1f);
         public static Vector3 forward => new Vector3(0f, 0f, 1f);
 
-        public Vector3(float x, float y, float z = 0f)
+        public Vector3(float x, float y, float z)
         {
             this.x = x;
             this.y = y;
@@ -164,7 +164,6 @@ namespace UnityEngine
         public static readonly Dictionary<string, int> names = new Dictionary<string, int>();
 
         public static int NameToLayer(string layerName) => names.TryGetValue(layerName, out int layer) ? layer : -1;
-        public static implicit operator int(LayerMask mask) => mask.value;
         public static implicit operator LayerMask(int value) => new LayerMask { value = value };
     }
 }
