@@ -725,6 +725,14 @@ public class GameManager : MonoBehaviour
         if (moveArrow == false)
             return;
 
+        // Going home or to a new level destroys the hero mid-flight; the flight ends with it.
+        if (Modules.myHeroNow == null)
+        {
+            moveArrow = false;
+            containCamera.GetComponent<CameraFollower>().SetMoreSmoothTime(0f);
+            return;
+        }
+
         // The velocity is carried between frames by the ref field; smoothTime is 0.75 s.
         Modules.myHeroNow.transform.position = Vector3.SmoothDamp(Modules.myHeroNow.transform.position, targetMove, ref velocity, smoothTime);
         // At 500 degrees per second one full turn takes about 0.72 s. The last frame may pass 360,

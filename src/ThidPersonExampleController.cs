@@ -55,6 +55,7 @@ public class ThidPersonExampleController : MonoBehaviour
             // Only set inside the threshold check, so releasing the stick keeps the last facing
             // instead of snapping.
             _transform.forward = direction; // make our character face the direction they're moving in
+            direction *= MovementSpeed; // then move at the speed set in the inspector
         }
         // Gravity is a velocity here, scaled once by deltaTime below; with default gravity the
         // fall is a constant 9.81 units per second.

@@ -69,6 +69,16 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void GoingHomeMidFlightEndsTheArrowFlight()
+    {
+        Random.InitState(2);
+        PlayLevel(10);
+        Play("touch Arrow", "wait 0.3", "GameManager ButYesExitClick", "wait 0.5");
+        PlayLevel(1);
+        Assert.Equal(Game.pointHeroStart, Modules.myHeroNow.transform.position);
+    }
+
+    [Fact]
     public void ArrowsAreKeptOnlyFromLevel10()
     {
         Random.InitState(2);
@@ -154,7 +164,7 @@ public class StickTest
         Host.Run(2f / 60f);
         CnInputManager.SetAxis("Vertical", 0f);
         Transform character = GameObject.Find("Character").transform;
-        Assert.Equal(1f / 60f, character.position.x, 4);
+        Assert.Equal(character.GetComponent<ThidPersonExampleController>().MovementSpeed / 60f, character.position.x, 4);
         Assert.Equal(0f, character.position.z, 4);
         Assert.Equal(-9.81f / 60f, character.position.y, 4);
         Assert.Equal(1f, character.forward.x, 4);
