@@ -40,7 +40,7 @@ public class BoxHeroStore : MonoBehaviour
         for (int i = 0; i < Modules.listCharacters.Count; i++)
         {
             int charId = Modules.listCharacters[i].GetComponent<Characters>().id;
-            GameObject itemHero = listHeros.transform.GetChild(0).gameObject; ;
+            GameObject itemHero = listHeros.transform.GetChild(0).gameObject;
             if (i > 0) //first already has
             {
                 itemHero = Instantiate(listHeros.transform.GetChild(0).gameObject, listHeros.transform);

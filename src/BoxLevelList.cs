@@ -17,7 +17,7 @@ public class BoxLevelList : MonoBehaviour
     {
         // With 20 unlocked and 9 per page this gives 3 pages; the box opens on the last one, where
         // the newest level is.
-        totalPage = Mathf.CeilToInt((float)Modules.levelUnlocked / (float)levelPerPage);
+        totalPage = Mathf.CeilToInt((float)Modules.levelUnlocked / levelPerPage);
         indexPage = totalPage;
         textPage.text = indexPage.ToString();
         UpdateLevelInPage();
@@ -42,7 +42,7 @@ public class BoxLevelList : MonoBehaviour
         }
         for (int i = 0; i < levelInPage; i++)
         {
-            GameObject itemLevel = listLevel.transform.GetChild(0).gameObject; ;
+            GameObject itemLevel = listLevel.transform.GetChild(0).gameObject;
 
             if (i > 0) //first already has
             {

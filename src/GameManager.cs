@@ -171,7 +171,7 @@ public class GameManager : MonoBehaviour
                         // counts a child without Floors as that tall.
                         GameObject floord = Instantiate(floor, containFloor.transform);
                         floord.transform.localScale = new Vector3(floord.transform.localScale.x, pointHeroStart.y, floord.transform.localScale.z);
-                        floord.transform.localPosition = new Vector3(0f, 0f, 0f);
+                        floord.transform.localPosition = Vector3.zero;
                         foreach (Renderer rd in floord.GetComponent<FirstFloor>().matBuilding)
                         {
                             rd.material = listMat[indexStyle].mat[indexMat].matBuiding;
@@ -243,7 +243,7 @@ public class GameManager : MonoBehaviour
             }
             countRunCreate++;
             // totalTimeCreate is at least 2*spaceLoading, so this never divides by zero.
-            processCreate.fillAmount = (float)countRunCreate / (float)totalTimeCreate;
+            processCreate.fillAmount = (float)countRunCreate / totalTimeCreate;
         }
         
     }
@@ -715,7 +715,7 @@ public class GameManager : MonoBehaviour
         // Flies straight up to the tower top at the hero's current x and z.
         targetMove = new Vector3(Modules.myHeroNow.transform.position.x, GetHeightBuilding(), Modules.myHeroNow.transform.position.z);
         containCamera.GetComponent<CameraFollower>().SetMoreSmoothTime(-0.3f);
-        Modules.inputManager.Move = new Vector2(0f, 0f);
+        Modules.inputManager.Move = Vector2.zero;
         PlayAudioJumpArrow();
         rotated = 0f;
     }
