@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job of JOBS.md, played as the player would.
+/// One test a job of the game, played as the player would.
 /// </summary>
 public class JobTests : GameTest
 {
